@@ -101,4 +101,18 @@ namespace FirstMileInterface
         Passport = 3,
         StateIdCard = 4,
     }
+    /// <summary>
+    /// None is the default, kept when DETAIL names no type.
+    /// </summary>
+    public enum TransactionType
+    {
+        None = 0,
+        Sale = 1,
+        PreAuth = 2,
+        PostAuth = 3,
+        AuthReversal = 4,
+        Refund = 5,
+        Void = 6,
+        Credit = 7,
+    }
 }

@@ -14,6 +14,13 @@ namespace FirstMileInterface
 		}
 	}
     /// <summary>
+    /// The host's sales-order prompt block. Nothing here reads its fields, so its layout is not
+    /// given.
+    /// </summary>
+    internal struct SalesOrderPrompts
+    {
+    }
+    /// <summary>
     /// Mirrors the host's sales-order memory block. Field order and sizes must stay as they are for
     /// pmt, soDMA and soMMD to read the correct bytes.
     /// </summary>

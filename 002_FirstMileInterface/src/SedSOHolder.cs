@@ -2,6 +2,13 @@ using System;
 
 namespace FirstMileInterface
 {
+    /// <summary>
+    /// A block of the host's sales-order memory. Nothing here reads its fields, so its layout is
+    /// not given.
+    /// </summary>
+    internal struct SedSO
+    {
+    }
     internal struct SedSOHolder
     {
         /// <summary>
