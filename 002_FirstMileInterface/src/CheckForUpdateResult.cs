@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+
 namespace FirstMileInterface
 {
     /// <summary>
@@ -18,41 +20,37 @@ namespace FirstMileInterface
         public static CheckForUpdateResult TryParse(string values)
         {
             var results = new CheckForUpdateResult();
-            var data = ParseMultiLineKeyValues(values);
+            results.Read(ParseMultiLineKeyValues(values));
+            return results;
+        }
+        protected void Read(Dictionary<string, string> data)
+        {
             if (data.TryGetValue("UPDATEAVAILABLE", out string raw) && int.TryParse(raw, out int available))
             {
-                results.UpdateAvailable = available == 1;
+                this.UpdateAvailable = available == 1;
             }
             if (data.TryGetValue("VERSION", out raw))
             {
-                results.Version = raw;
+                this.Version = raw;
             }
-            return results;
         }
     }
     /// <summary>
     /// Reply to an update check that may also install the update.
     /// </summary>
-    public class CheckForUpdatesResult : DataContainer
+    public class CheckForUpdatesResult : CheckForUpdateResult
     {
-        /// <summary>
-        /// Whether a newer version can be installed.
-        /// </summary>
-        public bool UpdateAvailable { get; private set; }
-        /// <summary>
-        /// Version reported by the update service.
-        /// </summary>
-        public string Version { get; private set; }
         /// <summary>
         /// Whether the update was installed.
         /// </summary>
         public bool Installed { get; private set; }
 
-        public static CheckForUpdatesResult TryParse(string values)
+        public static new CheckForUpdatesResult TryParse(string values)
         {
-            var check = CheckForUpdateResult.TryParse(values);
-            var results = new CheckForUpdatesResult { UpdateAvailable = check.UpdateAvailable, Version = check.Version };
-            if (ParseMultiLineKeyValues(values).TryGetValue("INSTALLED", out string raw) && int.TryParse(raw, out int installed))
+            var results = new CheckForUpdatesResult();
+            var data = ParseMultiLineKeyValues(values);
+            results.Read(data);
+            if (data.TryGetValue("INSTALLED", out string raw) && int.TryParse(raw, out int installed))
             {
                 results.Installed = installed == 1;
             }
