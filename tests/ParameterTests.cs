@@ -1,4 +1,5 @@
 using FirstMileInterface;
+using System.Globalization;
 
 namespace Tests
 {
@@ -68,6 +69,24 @@ namespace Tests
             Assert.Null(updating.DeclineReasion);
 
             Assert.Equal(CreditResult.None, CreditCardFormResult.TryParse("RESULT=Pending").Result);
+        }
+
+        [Fact]
+        public void AmountsAreWrittenAndReadAlikeUnderACommaDecimalCulture()
+        {
+            var culture = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                Assert.Equal("/Amount:12.5", new CreditCardFormParameters { Amount = 12.5m }.ToParameterString());
+                var result = CreditCardFormResult.TryParse("AMOUNT=12.50\r\nBalance=3.25");
+                Assert.Equal(12.50m, result.Amount);
+                Assert.Equal(3.25m, result.Balance);
+            }
+            finally
+            {
+                CultureInfo.CurrentCulture = culture;
+            }
         }
 
         [Fact]

@@ -151,9 +151,9 @@ namespace FirstMileInterface
             {
                 results.Account = account;
             }
-            // decimal.TryParse uses the current culture. Under a culture with a comma decimal
-            // separator, "12.50" would not be read as twelve and a half.
-            if (data.TryGetValue("AMOUNT", out raw) && decimal.TryParse(raw, out decimal amount))
+            // Amounts are read with the invariant culture, so "12.50" is twelve and a half under
+            // any culture.
+            if (data.TryGetValue("AMOUNT", out raw) && decimal.TryParse(raw, System.Globalization.NumberStyles.Number, System.Globalization.CultureInfo.InvariantCulture, out decimal amount))
             {
                 results.Amount = amount;
             }
@@ -228,7 +228,7 @@ namespace FirstMileInterface
             {
                 results.MerchantId = raw;
             }
-            if (data.TryGetValue("Balance", out raw) && decimal.TryParse(raw, out var balance))
+            if (data.TryGetValue("Balance", out raw) && decimal.TryParse(raw, System.Globalization.NumberStyles.Number, System.Globalization.CultureInfo.InvariantCulture, out var balance))
             {
                 results.Balance = balance;
             }

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Text;
 
 namespace FirstMileInterface
@@ -30,9 +31,8 @@ namespace FirstMileInterface
         {
             if (value != null)
             {
-                // Formatted with the current culture, so a comma-decimal culture would write
-                // "/Amount:12,50".
-                sb.AppendFormat("/{0}:{1}", key, value.Value);
+                // Formatted with the invariant culture, so 12.5 is always written "/Amount:12.5".
+                sb.AppendFormat(CultureInfo.InvariantCulture, "/{0}:{1}", key, value.Value);
             }
             return sb;
         }
