@@ -39,7 +39,7 @@ namespace Belrelor
 
         public unsafe ulong GetRelation(int index)
         {
-            return MMD.rlget(this.mmd, (ushort)index, (ushort)0);
+            return MMD.rlget(this.mmd, (ushort)index, 0);
         }
 
         public unsafe void PutRelation(int index, int subindex, long value)
@@ -66,8 +66,7 @@ namespace Belrelor
             var count = 0;
             for (var i = 0;i < indices.Length; i++)
             {
-                var index = indices[i];
-                count += MMD.fdlin(this.mmd, (short)index);
+                count += MMD.fdlin(this.mmd, (short)indices[i]);
             }
             return count;
         }
@@ -117,32 +116,28 @@ namespace Belrelor
             while (*current != 0)
                 current++;
             // The byte count of the scan, e.g. 5 bytes before the terminator give 5.
-            var length = (uint)(int)(current - first);
-            return new string(first, 0, (int)length);
+            var length = (int)(current - first);
+            return new string(first, 0, length);
         }
 
         public unsafe short GetField16(int index, int subfield)
         {
-            var value = MMD.sbtos(MMD.fdget(this.mmd, (short)index, (ushort)subfield));
-            return value;
+            return MMD.sbtos(MMD.fdget(this.mmd, (short)index, (ushort)subfield));
         }
 
         public unsafe int GetField32(int index, int subfield)
         {
-            var value = MMD.sbtol(MMD.fdget(this.mmd, (short)index, (ushort)subfield));
-            return value;
+            return MMD.sbtol(MMD.fdget(this.mmd, (short)index, (ushort)subfield));
         }
 
         public unsafe long GetField64(int index, int subfield)
         {
-            var value = MMD.atoll((sbyte*)MMD.fdget(this.mmd, (short)index, (ushort)subfield));
-            return value;
+            return MMD.atoll((sbyte*)MMD.fdget(this.mmd, (short)index, (ushort)subfield));
         }
 
         public unsafe double GetFieldDouble(int index, int subfield)
         {
-            var value = MMD.sbtof(MMD.fdget(this.mmd, (short)index, (ushort)subfield));
-            return value;
+            return MMD.sbtof(MMD.fdget(this.mmd, (short)index, (ushort)subfield));
         }
 
         /// <summary>

@@ -175,9 +175,9 @@ namespace FirstMileInterface
             {
                 results.TransactionId = transactionId;
             }
-            if (data.TryGetValue("ORDERID", out raw) && int.TryParse(raw, out int ordertId))
+            if (data.TryGetValue("ORDERID", out raw) && int.TryParse(raw, out int orderId))
             {
-                results.OrderId = ordertId;
+                results.OrderId = orderId;
             }
             // Only the value 1 means partial approval. Any other integer gives false, and a
             // missing or non-numeric value leaves null.

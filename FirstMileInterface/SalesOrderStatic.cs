@@ -10,7 +10,7 @@ namespace FirstMileInterface
 		private unsafe SalesOrderStatic* sos;
 		public unsafe SosHolder(IntPtr sos)
 		{
-			this.sos = ((SalesOrderStatic*)sos.ToPointer());
+			this.sos = (SalesOrderStatic*)sos.ToPointer();
 		}
 	}
     /// <summary>
